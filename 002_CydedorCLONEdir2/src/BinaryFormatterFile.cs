@@ -50,7 +50,7 @@ namespace Cydedor.CLONEdir2
 
 		private void ConvertMV5toMV6()
 		{
-			JobCollection jobs = (JobCollection) Telrarel.TelrarelSerialize.Serialize.Read(serFile,Telrarel.TelrarelSerialize.Serialize.FormatterType.Binary);
+			JobCollection jobs = (JobCollection) Bern.BernSerialize.Serialize.Read(serFile,Bern.BernSerialize.Serialize.FormatterType.BINARY);
 			
 			MV6.JobCollection jobsv6;
 			jobsv6 = new MV6.JobCollection();
@@ -73,7 +73,7 @@ namespace Cydedor.CLONEdir2
 				jobv6.SourceDirectories = job.MirrorDirectories;
 				jobsv6.Clondirjobs.Add(jobv6);
 			}
-			Telrarel.TelrarelSerialize.Serialize.Write(jobsv6,serFile,Telrarel.TelrarelSerialize.Serialize.FormatterType.Binary);
+			Bern.BernSerialize.Serialize.Write(jobsv6,serFile,Bern.BernSerialize.Serialize.FormatterType.BINARY);
 		}
 	}
 }

@@ -23,7 +23,7 @@ namespace Cydedor.CLONEdir2
 
 		private string localAppDataPath;
 		private Bern.BernFile.LocalFile cdDat;
-		private JobCollection jobs;
+		private MV6.JobCollection jobs;
 		private SQLiteConnection sqlConnection;
 		private SQLiteCommand sqlCommand;
 		private System.Globalization.CultureInfo ci;
@@ -128,7 +128,7 @@ namespace Cydedor.CLONEdir2
 			sqlConnection					= new SQLiteConnection("data source="+localAppDataPath+"\\Clonedir.db;Version=3;New=True;Compress=True;");
 			sqlConnection.Open();
 			
-			jobs = (JobCollection)Serialize.Read(cdDat.FilePath, Serialize.FormatterType.Binary);
+			jobs = (MV6.JobCollection)Serialize.Read(cdDat.FilePath, Serialize.FormatterType.BINARY);
 
 			ci = new System.Globalization.CultureInfo(Properties.Settings.Default.Language);
 
@@ -285,7 +285,7 @@ namespace Cydedor.CLONEdir2
 				Invoker.EnableControl(btRefreshCounter,false);
 				int fileCount												= 0;
 				int sealCount												= 0;
-				foreach(Job job in jobs.Clondirjobs)
+				foreach(MV6.Job job in jobs.Clondirjobs)
 					{
 					foreach(string sdir in job.SourceDirectories)
 						{
@@ -327,12 +327,12 @@ namespace Cydedor.CLONEdir2
 		{
 			// Reloads the jobs from disk, so the tree reflects jobs saved or deleted since start.
 			// The null checks cover a missing or empty job file.
-			jobs														= (JobCollection)Serialize.Read(cdDat.FilePath,Serialize.FormatterType.Binary);
+			jobs														= (MV6.JobCollection)Serialize.Read(cdDat.FilePath,Serialize.FormatterType.BINARY);
 			treeDirectories.Nodes.Clear();
 
 			if(jobs != null && jobs.Clondirjobs != null)
 			{
-				foreach(Job job in jobs.Clondirjobs)
+				foreach(MV6.Job job in jobs.Clondirjobs)
 				{
 					if(Directory.Exists(job.BackupRoot) && job.SourceDirectories != null)
 					{

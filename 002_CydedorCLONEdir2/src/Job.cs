@@ -213,8 +213,8 @@ namespace Cydedor.CLONEdir2
 			Job returnValue=new Job();
 
 			string tmpFile=new System.Guid().ToString();
-			Telrarel.TelrarelSerialize.Serialize.Write(this, tmpFile,Telrarel.TelrarelSerialize.Serialize.FormatterType.Binary);
-			returnValue= (Job) Telrarel.TelrarelSerialize.Serialize.Read(tmpFile,Telrarel.TelrarelSerialize.Serialize.FormatterType.Binary);
+			Bern.BernSerialize.Serialize.Write(this, tmpFile,Bern.BernSerialize.Serialize.FormatterType.BINARY);
+			returnValue= (Job) Bern.BernSerialize.Serialize.Read(tmpFile,Bern.BernSerialize.Serialize.FormatterType.BINARY);
 			System.IO.File.Delete(tmpFile);
 
 			return returnValue;

@@ -121,10 +121,10 @@ namespace Cydedor.CLONEdir2
         /// <summary>
         /// List of Jobs
         /// </summary>
-        private JobCollection jobCollection = new JobCollection();
-        private Job _job = new Job();
+        private MV6.JobCollection jobCollection = new MV6.JobCollection();
+        private MV6.Job _job = new MV6.Job();
 
-        public JobTab(Job job)
+        public JobTab(MV6.Job job)
         {
             InitializeComponent();
             Queue.OnQueueFinished += new EventHandler(Queue_OnQueueFinished);
@@ -1262,7 +1262,7 @@ namespace Cydedor.CLONEdir2
 			// tabs are not overwritten. A missing or unreadable file gives null and starts an
 			// empty collection.
 			this.jobCollection = (MV6.JobCollection)Bern.BernSerialize.Serialize.Read(this.cdDat.FilePath,Serialize.FormatterType.BINARY);
-			if(this.jobCollection == null) this.jobCollection = new JobCollection();
+			if(this.jobCollection == null) this.jobCollection = new MV6.JobCollection();
 			
 			//Reset error provider....
 			this.errorProvider.Clear();

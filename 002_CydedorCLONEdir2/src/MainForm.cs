@@ -89,7 +89,7 @@ namespace Cydedor.CLONEdir2
 			private void InitializeComponent()
 			{
 				components = new System.ComponentModel.Container();
-				System.Resources.ComponentResourceManager resources = new ComponentResourceManager(typeof(MainForm));
+				ComponentResourceManager resources = new ComponentResourceManager(typeof(MainForm));
 				this.folderBrowser = new FolderBrowserDialog();
 				this.notifyIcon = new NotifyIcon(this.components);
 				this.contextMenu = new ContextMenuStrip(this.components);
@@ -583,20 +583,20 @@ namespace Cydedor.CLONEdir2
 				serFile = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData)+"\\" + "Clonedir2\\Clonedirjobs.dat"; 
 				
 				Invoker.SetProgressBarVisibility(this.toolStripProgressBar,false);
-				JobCollection c = new JobCollection();
+				MV6.JobCollection c = new MV6.JobCollection();
 				if (File.Exists(serFile)){
 					BinaryFormatterFile bff = new BinaryFormatterFile(serFile);
 					// The stored job file is converted before it is read, so Serialize.Read sees
 					// the converted file.
 					bff.Convert(bff.Version);
-					c = (JobCollection)(Serialize.Read(serFile,Serialize.FormatterType.BINARY));
+					c = (MV6.JobCollection)(Serialize.Read(serFile,Serialize.FormatterType.BINARY));
 
 				}
 				// A missing file or a collection without a job list is replaced by an empty
 				// collection written to disk. Later handlers re-read serFile and expect it to
 				// exist.
 				if(c.Clondirjobs==null){
-					c = new JobCollection();
+					c = new MV6.JobCollection();
 					Serialize.Write(c,serFile,Serialize.FormatterType.BINARY);
 				}
 
@@ -616,7 +616,7 @@ namespace Cydedor.CLONEdir2
 					t.Start();
 				}
 				if (c.Clondirjobs!= null){
-					foreach (Job tmpJob in c.Clondirjobs){
+					foreach (MV6.Job tmpJob in c.Clondirjobs){
 						AddJobTab(tmpJob,false);
 						
 						// Each job keeps dated archive folders under BackupRoot\_sealed. The
@@ -750,7 +750,7 @@ namespace Cydedor.CLONEdir2
 		/// With setfocus, all other tabs are hidden and all buttons unchecked so only the new job's
 		/// tab shows as selected.
 		/// </summary>
-		private void AddJobTab(Job Clonedirjob,bool setfocus){	
+		private void AddJobTab(MV6.Job Clonedirjob,bool setfocus){	
 			if (setfocus){					
 				foreach(Control ctrl in this.panelTabs.Controls){											
 					ctrl.Visible=false;										
@@ -948,11 +948,11 @@ namespace Cydedor.CLONEdir2
 			if(!Properties.Settings.Default.Activated)
 				return;
 
-			JobCollection c = (JobCollection)(Serialize.Read(this.serFile,Serialize.FormatterType.BINARY));
+			MV6.JobCollection c = (MV6.JobCollection)(Serialize.Read(this.serFile,Serialize.FormatterType.BINARY));
 			if (c ==null)
 				return;
 
-			foreach (Job tmpJob in c.Clondirjobs)
+			foreach (MV6.Job tmpJob in c.Clondirjobs)
 			{
 				if (tmpJob.IsEnabled && tmpJob.IntervallType != JobIntervallType.CopyImmediately){
 					if(DateTime.Compare(tmpJob.ScheduledAt,DateTime.Now)<1){
@@ -971,8 +971,8 @@ namespace Cydedor.CLONEdir2
 		/// A manual run ignores ScheduledAt but still skips disabled and CopyImmediately jobs.
 		/// </summary>
 		private void toolJobsExecute_Click(object sender, EventArgs e){
-			JobCollection c = (JobCollection)(Serialize.Read(this.serFile,Serialize.FormatterType.BINARY));
-			foreach (Job tmpJob in c.Clondirjobs)
+			MV6.JobCollection c = (MV6.JobCollection)(Serialize.Read(this.serFile,Serialize.FormatterType.BINARY));
+			foreach (MV6.Job tmpJob in c.Clondirjobs)
 				{
 				if (tmpJob.IsEnabled && tmpJob.IntervallType != JobIntervallType.CopyImmediately){
 					Mirror.CopyFiles(tmpJob);
@@ -988,9 +988,9 @@ namespace Cydedor.CLONEdir2
 		/// buttons are matched by that GUID.
 		/// </summary>
 		private void toolAddNewJob_Click(object sender, EventArgs e){
-			JobCollection c = (JobCollection)(Serialize.Read(this.serFile,Serialize.FormatterType.BINARY));
-			if (c == null)	c = new JobCollection();
-            Job j = new Job(rm.GetString("msg_newjob"));
+			MV6.JobCollection c = (MV6.JobCollection)(Serialize.Read(this.serFile,Serialize.FormatterType.BINARY));
+			if (c == null)	c = new MV6.JobCollection();
+            MV6.Job j = new MV6.Job(rm.GetString("msg_newjob"));
             j.GUID = Guid.NewGuid();
             j.IsEnabled = true;
 			if (c.Clondirjobs==null) c.Clondirjobs = new ArrayList();

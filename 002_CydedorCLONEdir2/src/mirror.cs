@@ -14,7 +14,7 @@ namespace Cydedor.CLONEdir2
 	/// </summary>
 	public static class Mirror
 	{
-		private static Job _Clonedirjob;
+		private static MV6.Job _Clonedirjob;
 		private static System.Resources.ResourceManager rm= new System.Resources.ResourceManager("Cydedor.CLONEdir2.Properties.i18n", System.Reflection.Assembly.GetExecutingAssembly());
 		// Events -----------------------
 		public static event MessageEventHandler OnFileDeleteEvent; 
@@ -32,7 +32,7 @@ namespace Cydedor.CLONEdir2
 		/// processing queue in parallel thread. (started by queue.fileCopy())
 		/// </summary>
 		/// <param name="clondirjob"></param>
-		public static void CopyFiles(Job clondirjob)
+		public static void CopyFiles(MV6.Job clondirjob)
 		{
 			string curdir = "";
 			bool dirmissing = false;
@@ -192,7 +192,7 @@ namespace Cydedor.CLONEdir2
 		/// in the source directoy.
 		/// </summary>
 
-		public static void DeleteFiles(Job clondirjob)
+		public static void DeleteFiles(MV6.Job clondirjob)
 		{
 			// check if source directories are existent
 
@@ -417,7 +417,7 @@ namespace Cydedor.CLONEdir2
 
 		public static void SyncronizeFolders(Object Clonedirjob)
 		{
-			Job mydummyjob = (Job)Clonedirjob;
+			MV6.Job mydummyjob = (MV6.Job)Clonedirjob;
 			CopyFiles(mydummyjob);
 
 			// negative number means no delete or sync

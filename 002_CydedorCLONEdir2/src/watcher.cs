@@ -17,7 +17,7 @@ namespace Cydedor.CLONEdir2
 
 
 		[PermissionSet(SecurityAction.Demand, Name = "FullTrust")]
-		public void Watch(Job job)
+		public void Watch(MV6.Job job)
 		{
 			Mirror.OnFoldersSyncronized += new EventHandler(Mirror_OnFoldersSyncronized);
 
@@ -48,7 +48,7 @@ namespace Cydedor.CLONEdir2
 
 		private void Mirror_OnFoldersSyncronized(object sender, EventArgs e)
 		{
-			Job clondirjob = (Job)sender;
+			MV6.Job clondirjob = (MV6.Job)sender;
 			System.Console.WriteLine("adding folders to watcher. (" + clondirjob.Name + ")");
 			foreach (string dir in clondirjob.SourceDirectories)
 			{
@@ -59,7 +59,7 @@ namespace Cydedor.CLONEdir2
 
 
 		FileSystemWatcher watcher;
-		private Job _Clonedirjob;
+		private MV6.Job _Clonedirjob;
 
 
 		private void DirectoryWatch(string directory)
