@@ -769,6 +769,9 @@ namespace Cydedor.CLONEdir2
 		/// </summary>
 		public static string OrigPath(string backuppath, string backuproot)
 		{
+			// A path archived without a drive letter follows the root as it was: "/bak/home/u"
+			// gives "/home/u".
+			if(backuppath[backuproot.Length] == '/') return backuppath.Substring(backuproot.Length);
 			int bogusLength										= backuproot.Length+1;
 			string drive										= backuppath.Substring(bogusLength,1);
 			return drive+":\\"+backuppath.Substring(bogusLength+2);

@@ -1222,7 +1222,7 @@ namespace Cydedor.CLONEdir2
 		{
 			if(this.lbSources.SelectedItem == null) return;
 			//Get corresponding directory in the archive
-			string dirToRemove = this._job.BackupRoot + "\\" + this.lbSources.SelectedItem.ToString().Substring(0,1) + "\\" + this.lbSources.SelectedItem.ToString().Substring(3);
+			string dirToRemove = Mirror.BackupPath(this.lbSources.SelectedItem.ToString(), this._job.BackupRoot);
 			if(Directory.Exists(dirToRemove))
 			{
 				if(MessageBox.Show(rm.GetString("msg_removefoldersfromarchive"), "Clonedir", 
@@ -1412,7 +1412,7 @@ namespace Cydedor.CLONEdir2
 						// Each source's folder is removed from the archive. If any deletion fails,
 						// the method returns before the job itself is removed from the stored
 						// list.
-						string destDir = this._job.BackupRoot + "\\" + sourceDir.Substring(0,1) + "\\" + sourceDir.Substring(3);
+						string destDir = Mirror.BackupPath(sourceDir, this._job.BackupRoot);
 						if(Directory.Exists(destDir))
 							Directory.Delete(destDir, true);
 					}
@@ -1599,11 +1599,9 @@ namespace Cydedor.CLONEdir2
 				foreach (String SourceDirectory in SourceDirs)
 				{
 					// Archive layout is BackupRoot\<drive letter>\<path after "X:\">:
-					// "D:\Data\Docs" maps to "<root>\D\Data\Docs". Substring(3) assumes a
-					// drive-rooted source; a source shorter than three characters throws here and
-					// is reported by the outer catch, which ends the loop.
-					String DirToMove = parms.Source + "\\" + SourceDirectory.Substring(0,1) + "\\" + SourceDirectory.Substring(3);
-					String Destination = parms.Destination + "\\" + SourceDirectory.Substring(0,1) + "\\" + SourceDirectory.Substring(3);
+					// "D:\Data\Docs" maps to "<root>\D\Data\Docs" (Mirror.BackupPath).
+					String DirToMove = Mirror.BackupPath(SourceDirectory, parms.Source);
+					String Destination = Mirror.BackupPath(SourceDirectory, parms.Destination);
 					try 
 					{
 						// An existing folder at the target is deleted before the move, because

@@ -595,8 +595,9 @@ namespace Cydedor.CLONEdir2
 				// A missing file or a collection without a job list is replaced by an empty
 				// collection written to disk. Later handlers re-read serFile and expect it to
 				// exist.
-				if(c.Clondirjobs==null){
+				if(!File.Exists(serFile) || c.Clondirjobs==null){
 					c = new MV6.JobCollection();
+					Mirror.CreateDirectoryStructure(serFile.Substring(0, serFile.LastIndexOf("\\")));
 					Serialize.Write(c,serFile,Serialize.FormatterType.BINARY);
 				}
 

@@ -87,7 +87,7 @@ namespace Cydedor.CLONEdir2
 			
 			// Layout is _sealed\yyyyMMdd\HHmm\drive\rest, so "C:\docs\a.txt" sealed at 14:37 lands
 			// in ...\1430\C\docs\a.txt.
-			string sealPath = sealDir + @"\" + DateTime.Now.ToString("HH") + _min + @"\" + filename.Substring(0, 1) + @"\" + filename.Substring(3);
+			string sealPath = Mirror.BackupPath(filename, sealDir + @"\" + DateTime.Now.ToString("HH") + _min);
 			return sealPath;
 		}
 
@@ -111,7 +111,7 @@ namespace Cydedor.CLONEdir2
                     // "\C\docs\a.txt".
                     string backupOriginPath = backupRoot + filename.Substring(backupRoot.Length + 22); //we use +22 because we want to step over the "date and time nonsense"
                     // The letter after the root's backslash gets a colon, giving "C:\docs\a.txt".
-                    string backupOriginFile = backupOriginPath.Substring(backupRoot.ToString().Length + 1, 1) + ":" + backupOriginPath.Substring(backupRoot.ToString().Length + 2);
+                    string backupOriginFile = HomeTab.OrigPath(backupOriginPath, backupRoot);
                     if (!File.Exists(backupOriginFile))
                     {
                         Seal seal = new Seal();

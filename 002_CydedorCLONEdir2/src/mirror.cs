@@ -75,9 +75,8 @@ namespace Cydedor.CLONEdir2
 							{
 								skipper++;
 								string destinationpath = BackupPath(curFile, clondirjob.BackupRoot);
-								// Cuts the file name off the backup path to get its folder;
-								// BackupPath always puts at least one backslash after the root.
-								string dir2 = destinationpath.Substring(0, destinationpath.LastIndexOf("\\"));
+								// Cuts the file name off the backup path to get its folder.
+								string dir2 = Path.GetDirectoryName(destinationpath);
 
 								
 								// copy/create doesn't work that good with many dirs/sub
@@ -281,11 +280,13 @@ namespace Cydedor.CLONEdir2
 
 
 		/// <summary>
-		/// Maps "C:\data\a.txt" with root "E:\bak" to "E:\bak\C\data\a.txt". The source must be a
-		/// rooted drive path with at least three characters.
+		/// Maps "C:\data\a.txt" with root "E:\bak" to "E:\bak\C\data\a.txt". A path without a
+		/// drive letter is put under the root as it is: "/home/u/a.txt" with root "/bak" gives
+		/// "/bak/home/u/a.txt".
 		/// </summary>
 		public static string BackupPath(string sourcepath, string backupRoot)
 		{
+			if (sourcepath.IndexOf(':') != 1) return backupRoot + sourcepath;
 			return backupRoot + "\\" + sourcepath.Substring(0, 1) + "\\" + sourcepath.Substring(3);
 		}
 
@@ -295,9 +296,7 @@ namespace Cydedor.CLONEdir2
 		/// </summary>
 		public static string OrigPath(string backuppath)
 		{
-			int mystart = _Clonedirjob.BackupRoot.Length + 1;
-			string driveletter = backuppath.Substring(mystart, 1);
-			return driveletter + ":\\" + backuppath.Substring(mystart + 2);
+			return HomeTab.OrigPath(backuppath, _Clonedirjob.BackupRoot);
 		}
 
 		public static void OnFileDeleted(string filename)
@@ -382,9 +381,11 @@ namespace Cydedor.CLONEdir2
 					skipper++;
 					QueuedObject fileQueue = new QueuedObject();
 					fileQueue.backuproot = backupRoot;
-					fileQueue.destination = DestinationPath;
-					fileQueue.source = SourcePath;
+					fileQueue.destination = DestinationPath + curFile.Substring(SourcePath.Length);
+					fileQueue.source = curFile;
 					fileQueue.enableSealing = enableSealing;
+					if (!global::Cydedor.CLONEdir2.Queue.FileQueue.ContainsKey(fileQueue.destination))
+						global::Cydedor.CLONEdir2.Queue.FileQueue.Add(fileQueue.destination, fileQueue);
 				}
 				catch (Exception exp)
 				{

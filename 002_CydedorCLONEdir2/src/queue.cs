@@ -106,7 +106,7 @@ namespace Cydedor.CLONEdir2
 									// to be overwritten.
 									if (((QueuedObject)xFileQueue[key]).enableSealing && File.Exists(destfile)) Seal.SealFile(sorcefile,((QueuedObject)xFileQueue[key]).backuproot);
 
-									Mirror.CreateDirectoryStructure(destfile.Substring(0, destfile.LastIndexOf("\\")));
+									Mirror.CreateDirectoryStructure(Path.GetDirectoryName(destfile));
 									JunkCopy.Copy(sorcefile, destfile, true);
 									
 									
@@ -120,7 +120,7 @@ namespace Cydedor.CLONEdir2
 						}
 						else
 						{
-							Mirror.CreateDirectoryStructure(destfile.Substring(0, destfile.LastIndexOf("\\")));
+							Mirror.CreateDirectoryStructure(Path.GetDirectoryName(destfile));
 							JunkCopy.Copy(sorcefile, destfile, true);
 							File.SetAttributes(destfile, FileAttributes.Normal);
 						}

@@ -49,6 +49,8 @@ namespace Cydedor.CLONEdir2
 		private void Mirror_OnFoldersSyncronized(object sender, EventArgs e)
 		{
 			MV6.Job clondirjob = (MV6.Job)sender;
+			// Every job's sync raises this static event; only this watcher's own job is watched.
+			if (clondirjob.GUID != _Clonedirjob.GUID) return;
 			System.Console.WriteLine("adding folders to watcher. (" + clondirjob.Name + ")");
 			foreach (string dir in clondirjob.SourceDirectories)
 			{
