@@ -8,4 +8,4 @@ dotnet build Tests/Tests.csproj
 runner="$(dotnet nuget locals global-packages --list | sed 's/^global-packages: //')/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 home=$(mktemp -d)
 cd Tests/bin/Debug/net48
-HOME=$home XDG_DATA_HOME=$home/data XDG_CONFIG_HOME=$home/config MONO_IOMAP=all mono "$runner" Tests.dll -parallel none
+HOME=$home XDG_DATA_HOME=$home/data XDG_CONFIG_HOME=$home/config MONO_IOMAP=all mono "$runner" Tests.dll -parallel none -noshadow

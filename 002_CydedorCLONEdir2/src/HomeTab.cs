@@ -124,8 +124,8 @@ namespace Cydedor.CLONEdir2
 
 			// On first run the template database shipped next to the program is copied into the
 			// user's data folder, so the data folder has to exist before this line.
-			if(!File.Exists(localAppDataPath+"\\Clonedir.db")) File.Copy("Database\\Clonedir.db",localAppDataPath+"\\Clonedir.db");
-			sqlConnection					= new SQLiteConnection("data source="+localAppDataPath+"\\Clonedir.db;Version=3;New=True;Compress=True;");
+			if(!File.Exists(localAppDataPath+"\\Clonedir.db")) File.Copy(Path.Combine("Database","Clonedir.db"),localAppDataPath+"\\Clonedir.db");
+			sqlConnection					= new SQLiteConnection("data source="+(localAppDataPath+"\\Clonedir.db").Replace('\\',Path.DirectorySeparatorChar)+";Version=3;New=True;Compress=True;");
 			sqlConnection.Open();
 			
 			jobs = (MV6.JobCollection)Serialize.Read(cdDat.FilePath, Serialize.FormatterType.BINARY);
