@@ -200,7 +200,7 @@ namespace Cydedor.CLONEdir2
 
 			CountArchivedFilesAsync();
 
-			linkClonedir.Links.Add(0, 32, "http:/sf.net/projects/clonedir");
+			linkClonedir.Links.Add(0, 32, "http://sf.net/projects/clonedir");
 
 			// Stretches the tool strip one pixel past its parent on the right and bottom.
 			toolStrip.Top					= toolStrip.Parent.Top;
