@@ -1564,8 +1564,8 @@ namespace Cydedor.CLONEdir2
 				parms.Source = this._job.BackupRoot;
 				parms.Destination = this.txtDestination.Text;
 				// A job without a previous destination has no archive to move, so the first choice
-				// of a destination only sets it.
-				if( String.IsNullOrEmpty(parms.Source) ) return;
+				// of a destination only sets it; an emptied box has nowhere to move it to.
+				if( String.IsNullOrEmpty(parms.Source) || String.IsNullOrEmpty(parms.Destination) ) return;
 				// The comparison is case-sensitive, so "D:\Backup" and "d:\backup" count as
 				// different and start a move.
 				if( parms.Source != parms.Destination )

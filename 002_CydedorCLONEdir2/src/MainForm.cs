@@ -832,6 +832,7 @@ namespace Cydedor.CLONEdir2
 						// removed by reference, not by position.
 						this.toolStripJobs.Items.Insert(index,jsb);						
 						this.toolStripJobs.Items.Remove(textbox);
+						textbox.Dispose();
 						break;
 					}
 				}
