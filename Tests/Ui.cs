@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Cydedor.CLONEdir2;
 using Cydedor.CLONEdir2.Properties;
@@ -99,18 +98,28 @@ namespace Tests
         }
 
         /// <summary>
-        /// Lets the program's timers and threads run until the condition holds.
+        /// Runs the program's message loop, with its timers and threads, until the condition
+        /// holds. (Application.DoEvents never returns under Mono while a job button is shown: it
+        /// repaints itself without end.)
         /// </summary>
         public static bool WaitFor(Func<bool> condition, int milliseconds = 15000)
         {
             DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
-            while (!condition())
+            bool met = condition();
+            if (met) return true;
+            using (ApplicationContext loop = new ApplicationContext())
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer())
             {
-                if (DateTime.Now > end) return false;
-                Application.DoEvents();
-                Thread.Sleep(50);
+                timer.Interval = 50;
+                timer.Tick += delegate
+                {
+                    met = condition();
+                    if (met || DateTime.Now > end) loop.ExitThread();
+                };
+                timer.Start();
+                Application.Run(loop);
             }
-            return true;
+            return met;
         }
     }
 }

@@ -1564,8 +1564,9 @@ namespace Cydedor.CLONEdir2
 				parms.Source = this._job.BackupRoot;
 				parms.Destination = this.txtDestination.Text;
 				// A job without a previous destination has no archive to move, so the first choice
-				// of a destination only sets it; an emptied box has nowhere to move it to.
-				if( String.IsNullOrEmpty(parms.Source) || String.IsNullOrEmpty(parms.Destination) ) return;
+				// of a destination only sets it; an emptied box, or the bare root "/" (under which a
+				// source without a drive letter is its own archive), has nowhere to move it to.
+				if( String.IsNullOrEmpty(parms.Source) || String.IsNullOrEmpty(parms.Destination.Trim('/')) ) return;
 				// The comparison is case-sensitive, so "D:\Backup" and "d:\backup" count as
 				// different and start a move.
 				if( parms.Source != parms.Destination )
@@ -1609,6 +1610,8 @@ namespace Cydedor.CLONEdir2
 						// there is lost.
 						if(Directory.Exists(Destination))
 							Directory.Delete(Destination,true);
+						// Directory.Move needs the target's parent, e.g. "<new root>\D\Data".
+						Mirror.CreateDirectoryStructure(Path.GetDirectoryName(Destination));
 
 						Directory.Move(DirToMove, Destination);
 					}

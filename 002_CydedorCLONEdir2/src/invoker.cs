@@ -53,14 +53,13 @@ namespace Cydedor.CLONEdir2
         /// <param name="enabled"></param>
         public static void EnableToolStripItem(ToolStripItem item, bool enabled)
         {
-            // ToolStripItem has no InvokeRequired, so the owning strip from GetCurrentParent
-            // decides. The item must currently belong to a strip, otherwise this dereferences
-            // null.
-            if (item.GetCurrentParent().InvokeRequired)
+            // ToolStripItem has no InvokeRequired, so the owning strip decides. Owner, unlike
+            // GetCurrentParent, is also set for an item of a context menu that is not shown.
+            if (item.Owner.InvokeRequired)
             {
 
                 EnableToolStripItemCallback d = new EnableToolStripItemCallback(Invoker.EnableToolStripItem);
-                item.GetCurrentParent().Invoke(d, new object[] {item, enabled });
+                item.Owner.Invoke(d, new object[] {item, enabled });
             }
             else
             {
