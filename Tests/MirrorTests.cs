@@ -213,7 +213,7 @@ namespace Tests
 
                 Ui.Call(tab, "toolBtnExecute_Click", null, EventArgs.Empty);
 
-                Assert.True(Ui.WaitFor(() => File.ReadAllText(Copy(dest, sources[0])) == "two"));
+                Assert.True(Ui.WaitFor(() => Idle() && File.ReadAllText(Copy(dest, sources[0])) == "two"));
                 string seal = Directory.GetFiles(sealRoot, "a.txt", SearchOption.AllDirectories).Single();
                 Assert.Equal("two", File.ReadAllText(seal));
                 Assert.StartsWith(Path.Combine(sealRoot, DateTime.Now.ToString("yyyyMMdd")) + "/", seal);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Cydedor.CLONEdir2;
 using Cydedor.CLONEdir2.Properties;
@@ -98,28 +99,25 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs the program's message loop, with its timers and threads, until the condition
-        /// holds. (Application.DoEvents never returns under Mono while a job button is shown: it
-        /// repaints itself without end.)
+        /// Lets the program's timers and threads run until the condition holds. Under Mono a job
+        /// button repaints itself without end (JobStripButton_Paint sets AutoSize, and Mono lays the
+        /// strip out again on every set), so Application.DoEvents would never return: that handler
+        /// is taken off the job buttons of the open windows first.
         /// </summary>
         public static bool WaitFor(Func<bool> condition, int milliseconds = 15000)
         {
             DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
-            bool met = condition();
-            if (met) return true;
-            using (ApplicationContext loop = new ApplicationContext())
-            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer())
+            while (!condition())
             {
-                timer.Interval = 50;
-                timer.Tick += delegate
-                {
-                    met = condition();
-                    if (met || DateTime.Now > end) loop.ExitThread();
-                };
-                timer.Start();
-                Application.Run(loop);
+                if (DateTime.Now > end) return false;
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                    foreach (ToolStrip strip in form.Controls.OfType<ToolStrip>())
+                        foreach (JobStripButton button in strip.Items.OfType<JobStripButton>())
+                            button.Paint -= (PaintEventHandler)Delegate.CreateDelegate(typeof(PaintEventHandler), button, "JobStripButton_Paint");
+                Application.DoEvents();
+                Thread.Sleep(50);
             }
-            return met;
+            return true;
         }
     }
 }

@@ -375,12 +375,12 @@ namespace Cydedor.CLONEdir2
 			{
 				DirectoryInfo di						= new DirectoryInfo(directory);
 				TreeNode tn								= new TreeNode();
-				// Builds the archive path the same way OrigPath reverses it. "C:\Data\Sub" under
-				// root "E:\Backup" becomes "E:\Backup\C\Data\Sub". For a drive root "C:\" the
-				// Substring(3) part is empty, which leaves a trailing separator, and the next line
-				// removes it ("E:\Backup\C").
-				string tempNodeName						= backuproot + "\\" + directory.Substring(0,1) + "\\" + directory.Substring(3);
-				if(tempNodeName.EndsWith("\\")) tempNodeName = tempNodeName.Remove(tempNodeName.Length-1);
+				// Builds the archive path the same way OrigPath reverses it (Mirror.BackupPath).
+				// "C:\Data\Sub" under root "E:\Backup" becomes "E:\Backup\C\Data\Sub". For a drive
+				// root "C:\" (or "/" without a drive letter) this leaves a trailing separator, and
+				// the next line removes it ("E:\Backup\C").
+				string tempNodeName						= Mirror.BackupPath(directory, backuproot);
+				if(tempNodeName.EndsWith("\\") || tempNodeName.EndsWith("/")) tempNodeName = tempNodeName.Remove(tempNodeName.Length-1);
 				if(di.Parent != null) // create new one
 				{
 					// The recursion must come first: the Find below looks up the parent by name
@@ -410,7 +410,7 @@ namespace Cydedor.CLONEdir2
 				if(di.Parent == null)
 				{
 					DriveInfo drive						= new DriveInfo(directory.Substring(0,1));
-					TreeNode rootNode					= new TreeNode(directory.Substring(0,2)+" ("+drive.VolumeLabel+")",0,1);
+					TreeNode rootNode					= new TreeNode(directory.Substring(0,Math.Min(2,directory.Length))+" ("+drive.VolumeLabel+")",0,1);
 					if(treeDirectories.Nodes[tempNodeName] == null)
 					{
 						rootNode.Name					= tempNodeName;
@@ -1073,6 +1073,7 @@ namespace Cydedor.CLONEdir2
 			{
 				JunkCopy.OnCopyStartedEvent        += new JunkCopy.MessageEventHandler(jc_OnCopyStartedEvent);
 				JunkCopy.OnCopyProgressChangedEvent+= new JunkCopy.MessageEventHandler(jc_OnCopyProgressChangedEvent);
+				JunkCopy.OnCopyFinishedEvent       += new JunkCopy.MessageEventHandler(jc_OnCopyFinishedEvent);
 				
 				try
 				{
@@ -1206,6 +1207,10 @@ namespace Cydedor.CLONEdir2
 		/// </summary>
 		private void jc_OnCopyFinishedEvent(object sender, JunkCopyEventArgs jcea)
 		{
+			// The three handlers are subscribed on each restore click and act for that restore only.
+			JunkCopy.OnCopyStartedEvent        -= new JunkCopy.MessageEventHandler(jc_OnCopyStartedEvent);
+			JunkCopy.OnCopyProgressChangedEvent-= new JunkCopy.MessageEventHandler(jc_OnCopyProgressChangedEvent);
+			JunkCopy.OnCopyFinishedEvent       -= new JunkCopy.MessageEventHandler(jc_OnCopyFinishedEvent);
 			try
 			{
 				Thread.Sleep(1000);
@@ -1255,6 +1260,7 @@ namespace Cydedor.CLONEdir2
 		{
 			Invoker.EnableControl(btRestore,false);
 			Invoker.EnableControl(treeDirectories,false);
+			Invoker.SetVisibility(panelFileRestore,true);
 			Invoker.SetVisibility(lblProgress,true);
 			Invoker.SetVisibility(progressBarRestore,true);
 		}
