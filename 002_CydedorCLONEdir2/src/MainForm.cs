@@ -1113,7 +1113,7 @@ namespace Cydedor.CLONEdir2
 		public void FadeInDeactiveNotification()
 		{
 			FadeForm fade = new FadeForm();
-			fade.FadeIn(rm.GetString("msg_inactivenotification"),6000,170,70);
+			fade.FadeIn(String.Format(rm.GetString("msg_inactivenotification"),"CLONEdir"),6000,170,70);
 		}
 		// remove the close button from the form		
 		protected override CreateParams CreateParams
