@@ -5,12 +5,10 @@ using System.Linq;
 using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
-using Bern.BernSerialize;
 using Cydedor.CLONEdir2;
 using Cydedor.CLONEdir2.Properties;
 using Microsoft.Win32;
 using Job = Cydedor.CLONEdir2.MV6.Job;
-using JobCollection = Cydedor.CLONEdir2.MV6.JobCollection;
 using Xunit;
 
 namespace Tests
@@ -45,10 +43,7 @@ namespace Tests
 			job.EnableSealing = sealing;
 			job.SealLifeCycle = 7;
 			job.RemoveAfterDays = removeAfterDays;
-			JobCollection jobs = new JobCollection();
-			jobs.Clondirjobs.Add(job);
-			Directory.CreateDirectory(Ui.DataFolder);
-			Serialize.Write(jobs, Ui.JobFile, Serialize.FormatterType.BINARY);
+			Ui.WriteJobs(job);
 			MainForm form = new MainForm();
 			form.Show();
 			// Subscribed after the window's own handlers, so a finished pass has run all of them.

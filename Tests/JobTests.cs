@@ -98,10 +98,7 @@ namespace Tests
         static void WriteJob(Job job)
         {
             job.GUID = Guid.NewGuid();
-            JobCollection jobs = StoredJobsOrNew();
-            jobs.Clondirjobs.Add(job);
-            Directory.CreateDirectory(Ui.DataFolder);
-            Serialize.Write(jobs, Ui.JobFile, Serialize.FormatterType.BINARY);
+            Ui.WriteJobs(StoredJobsOrNew().Clondirjobs.Cast<Job>().Concat(new[] { job }).ToArray());
         }
 
         static JobCollection StoredJobsOrNew()

@@ -58,14 +58,6 @@ namespace Tests
             return job;
         }
 
-        static void WriteJobs(params Job[] jobs)
-        {
-            JobCollection c = new JobCollection();
-            c.Clondirjobs.AddRange(jobs);
-            Directory.CreateDirectory(Ui.DataFolder);
-            Serialize.Write(c, Ui.JobFile, Serialize.FormatterType.BINARY);
-        }
-
         static JobTab Tab(MainForm form, Job job)
         {
             return Ui.Get<Panel>(form, "panelTabs").Controls.OfType<JobTab>().First(t => t.JobGuid == job.GUID);
@@ -103,7 +95,7 @@ namespace Tests
         {
             string[] sources = MakeSources();
             Job job = NewJob("Docs", dest, src1, src2);
-            WriteJobs(job);
+            Ui.WriteJobs(job);
             using (MainForm form = new MainForm())
             {
                 form.Show();
@@ -128,7 +120,7 @@ namespace Tests
         {
             MakeSources();
             Job job = NewJob("Docs", dest, src1, Path.Combine(files, "gone"));
-            WriteJobs(job);
+            Ui.WriteJobs(job);
             using (MainForm form = new MainForm())
             {
                 form.Show();
@@ -158,7 +150,7 @@ namespace Tests
             string[] sources = MakeSources();
             Job job = NewJob("Docs", dest, src1, src2);
             job.RemoveAfterDays = 0;
-            WriteJobs(job);
+            Ui.WriteJobs(job);
             using (MainForm form = new MainForm())
             {
                 form.Show();
@@ -192,7 +184,7 @@ namespace Tests
             Job job = NewJob("Docs", dest, src1, src2);
             job.EnableSealing = true;
             job.SealLifeCycle = 30;
-            WriteJobs(job);
+            Ui.WriteJobs(job);
             string sealRoot = Path.Combine(dest, "_sealed");
             string oldSeals = Path.Combine(sealRoot, DateTime.Now.AddDays(-31).ToString("yyyyMMdd"));
             string keptSeals = Path.Combine(sealRoot, DateTime.Now.AddDays(-29).ToString("yyyyMMdd"));
@@ -236,7 +228,7 @@ namespace Tests
             Job off = NewJob("Off", destC, src2);
             off.ScheduledAt = due.ScheduledAt;
             off.IsEnabled = false;
-            WriteJobs(due, later, off);
+            Ui.WriteJobs(due, later, off);
             using (MainForm form = new MainForm())
             {
                 form.Show();
@@ -266,7 +258,7 @@ namespace Tests
             Job job = NewJob("Now", dest, src1, src2);
             job.IntervallType = JobIntervallType.CopyImmediately;
             Job other = NewJob("Other", dest2);
-            WriteJobs(job, other);
+            Ui.WriteJobs(job, other);
             using (MainForm form = new MainForm())
             {
                 form.Show();
@@ -301,7 +293,7 @@ namespace Tests
             string dest2 = Path.Combine(files, "dest2");
             Directory.CreateDirectory(dest2);
             Job job = NewJob("Docs", dest, src1, src2);
-            WriteJobs(job);
+            Ui.WriteJobs(job);
             using (MainForm form = new MainForm())
             {
                 form.Show();

@@ -1,10 +1,8 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using Bern.BernSerialize;
 using Cydedor.CLONEdir2;
 using Job = Cydedor.CLONEdir2.MV6.Job;
-using JobCollection = Cydedor.CLONEdir2.MV6.JobCollection;
 using Xunit;
 
 namespace Tests
@@ -13,15 +11,7 @@ namespace Tests
     {
         static void WriteJobs(params string[] names)
         {
-            JobCollection jobs = new JobCollection();
-            foreach (string name in names)
-            {
-                Job job = new Job(name);
-                job.GUID = Guid.NewGuid();
-                jobs.Clondirjobs.Add(job);
-            }
-            System.IO.Directory.CreateDirectory(Ui.DataFolder);
-            Serialize.Write(jobs, Ui.JobFile, Serialize.FormatterType.BINARY);
+            Ui.WriteJobs(names.Select(name => new Job(name) { GUID = Guid.NewGuid() }).ToArray());
         }
 
         [Fact]

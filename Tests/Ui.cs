@@ -53,6 +53,17 @@ namespace Tests
         }
 
         /// <summary>
+        /// Writes the job file as the program does, with these jobs.
+        /// </summary>
+        public static void WriteJobs(params Cydedor.CLONEdir2.MV6.Job[] jobs)
+        {
+            Cydedor.CLONEdir2.MV6.JobCollection collection = new Cydedor.CLONEdir2.MV6.JobCollection();
+            collection.Clondirjobs.AddRange(jobs);
+            Directory.CreateDirectory(DataFolder);
+            Bern.BernSerialize.Serialize.Write(collection, JobFile, Bern.BernSerialize.Serialize.FormatterType.BINARY);
+        }
+
+        /// <summary>
         /// Answers the next message boxes and dialogs in order: a button's text ("Yes", "No",
         /// "OK", "Cancel"), or "folder:PATH" to pick a folder in a folder dialog and press OK.
         /// </summary>
