@@ -110,10 +110,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// Lets the program's timers and threads run until the condition holds. Under Mono a job
-        /// button repaints itself without end (JobStripButton_Paint sets AutoSize, and Mono lays the
-        /// strip out again on every set), so Application.DoEvents would never return: that handler
-        /// is taken off the job buttons of the open windows first.
+        /// Lets the program's timers and threads run until the condition holds.
         /// </summary>
         public static bool WaitFor(Func<bool> condition, int milliseconds = 15000)
         {
@@ -121,10 +118,6 @@ namespace Tests
             while (!condition())
             {
                 if (DateTime.Now > end) return false;
-                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
-                    foreach (ToolStrip strip in form.Controls.OfType<ToolStrip>())
-                        foreach (JobStripButton button in strip.Items.OfType<JobStripButton>())
-                            button.Paint -= (PaintEventHandler)Delegate.CreateDelegate(typeof(PaintEventHandler), button, "JobStripButton_Paint");
                 Application.DoEvents();
                 Thread.Sleep(50);
             }

@@ -87,7 +87,7 @@ namespace Cydedor.CLONEdir2
 
 		private void JobStripButton_Paint( object sender, System.Windows.Forms.PaintEventArgs e)
 		{
-			this.AutoSize=true;
+			if (!this.AutoSize) this.AutoSize=true;
 		}
 
 
