@@ -122,10 +122,18 @@ namespace Tests
 				Write("b.txt", 5120);
 				File.SetLastWriteTime(Path.Combine(src, "d.txt"), DateTime.Now.AddHours(1));
 
+				// A second source beside the first: the folders above both stand in the tree once.
+				ToolStrip strip = Ui.Get<ToolStrip>(form, "toolStripJobs");
+				strip.Items.OfType<JobStripButton>().First().PerformClick();
+				Ui.Answer("folder:" + Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(src), "beside")).FullName, "No");
+				Ui.Get<Panel>(form, "panelTabs").Controls.OfType<JobTab>().First().btAdd.PerformClick();
+				strip.Items[0].PerformClick();
+
 				HomeTab home = Home(form);
 				Ui.Get<ToolStripButton>(home, "toolBtnArchive").PerformClick();
 				TreeView tree = Ui.Get<TreeView>(home, "treeDirectories");
 				Assert.StartsWith("/ (", tree.Nodes[0].Text);
+				Assert.Single(tree.Nodes.Find(Path.GetDirectoryName(Mirror.BackupPath(src, dst)), true));
 				TreeNode folder = tree.Nodes.Find(Mirror.BackupPath(src, dst), true).Single();
 				Click(tree, folder);
 				Func<string, TreeNode> child = name => folder.Nodes[Archived(name)];
@@ -183,6 +191,11 @@ namespace Tests
 				Assert.True(Ui.WaitFor(() => done() && File.Exists(Path.Combine(src, "a.txt"))));
 				Assert.Equal(new string('e', 30), File.ReadAllText(Path.Combine(src, "a.txt")));
 				Assert.Equal("a.txt " + rm.GetString("msg_restored"), Ui.Get<Label>(home, "lblDirectoryRestore").Text);
+
+				// To another place, but the file dialog is cancelled: the program is active again.
+				Ui.Answer("No", "Cancel");
+				restore.PerformClick();
+				Assert.True(done());
 
 				// A seal of it to another place, named in the file dialog.
 				TreeNode a = folder.Nodes[Archived("a.txt")];
@@ -276,11 +289,13 @@ namespace Tests
 				Assert.Equal(0, Ui.PendingAnswers);
 
 				CheckBox autostart = Ui.Get<CheckBox>(home, "chkAutostart");
-				RegistryKey run = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run");
+				// Read through a new key each time: under Mono a key the program has closed hides
+				// later changes from keys opened before.
+				Func<object> run = () => Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run").GetValue("Clonedir");
 				autostart.Checked = true;
-				Assert.Equal(Application.ExecutablePath + " /minimized", run.GetValue("Clonedir"));
+				Assert.Equal(Application.ExecutablePath + " /minimized", run());
 				autostart.Checked = false;
-				Assert.Null(run.GetValue("Clonedir"));
+				Assert.Null(run());
 
 				TrackBar priority = Ui.Get<TrackBar>(home, "trackProcessPriority");
 				try

@@ -244,6 +244,10 @@ namespace Tests
 
                 Ui.Call(rename("Letters"), "OnLostFocus", EventArgs.Empty);
                 Assert.Equal("Letters|Letters|Letters", string.Join("|", tab.JobStripButton.Text, Ui.Get<Control>(tab, "lbJobname").Text, StoredJobs().Single().Name));
+
+                // A new job while the rename box still stands on the strip.
+                Ui.Get<ToolStrip>(form, "toolStrip").Items["toolAddNewJob"].PerformClick();
+                Assert.True(Tabs(form).Single(t => t != tab).Visible);
             }
         }
 

@@ -120,7 +120,8 @@ namespace Tests
         {
             MakeSources();
             Job job = NewJob("Docs", dest, src1, Path.Combine(files, "gone"));
-            Ui.WriteJobs(job);
+            // A new job without a destination, whose tab comes first, leaves the mark to this one.
+            Ui.WriteJobs(new Job("New") { GUID = Guid.NewGuid() }, job);
             using (MainForm form = new MainForm())
             {
                 form.Show();
@@ -228,13 +229,23 @@ namespace Tests
             Job off = NewJob("Off", destC, src2);
             off.ScheduledAt = due.ScheduledAt;
             off.IsEnabled = false;
-            Ui.WriteJobs(due, later, off);
+            Job daily = NewJob("Daily", dest, src2);
+            daily.IntervallType = JobIntervallType.CopyDaily;
+            daily.ScheduledAt = due.ScheduledAt;
+            Ui.WriteJobs(due, later, off, daily);
             using (MainForm form = new MainForm())
             {
                 form.Show();
+                // The daily time was picked a day ago, so the picker still holds that date.
+                Ui.Get<DateTimePicker>(Tab(form, daily), "executeDailyAt").Value = DateTime.Now.AddDays(-1).AddMinutes(-5);
                 Ui.Call(form, "timerJob_Tick", null, EventArgs.Empty);
 
-                Assert.True(Ui.WaitFor(() => File.Exists(Copy(dest, sources[1])) && Idle() && Stored(due).LastExecutedAt.Year > 1));
+                Assert.True(Ui.WaitFor(() => File.Exists(Copy(dest, sources[1])) && File.Exists(Copy(dest, sources[2])) && Idle()
+                    && Stored(due).LastExecutedAt.Year > 1 && Stored(daily).LastExecutedAt.Year > 1));
+                Assert.InRange(Stored(daily).ScheduledAt, DateTime.Now, DateTime.Now.AddDays(1));
+                // Jobs that were not due, or are off, keep their schedule and have no last run.
+                Assert.Equal(1, Stored(later).LastExecutedAt.Year);
+                Assert.Equal(1, Stored(off).LastExecutedAt.Year);
                 Assert.True(File.Exists(Copy(dest, sources[0])));
                 Assert.Empty(Directory.GetFiles(destB, "*", SearchOption.AllDirectories));
                 Assert.InRange(Stored(due).ScheduledAt, DateTime.Now.AddMinutes(29), DateTime.Now.AddMinutes(31));
@@ -270,9 +281,19 @@ namespace Tests
                 Ui.WaitFor(() => false, 1000);
 
                 string created = Path.Combine(src1, "sub", "new.txt");
+                // The file changes again just as its copy finishes: a later pass copies that change.
+                bool changed = false;
+                JunkCopy.OnCopyFinishedEvent += (sender, e) =>
+                {
+                    if (e.source != created || changed) return;
+                    changed = true;
+                    File.WriteAllText(created, "newer");
+                    File.SetLastWriteTime(created, DateTime.Now.AddMinutes(1));
+                    System.Threading.Thread.Sleep(3000);
+                };
                 File.WriteAllText(Path.Combine(src3, "x.txt"), "other job's");
                 File.WriteAllText(created, "new");
-                Assert.True(Ui.WaitFor(() => File.Exists(Copy(dest, created)) && Idle(), 10000));
+                Assert.True(Ui.WaitFor(() => changed && Idle() && File.ReadAllText(Copy(dest, created)) == "newer", 15000));
                 Assert.False(File.Exists(Copy(dest, Path.Combine(src3, "x.txt"))));
 
                 string renamed = Path.Combine(src1, "renamed.txt");
@@ -283,6 +304,14 @@ namespace Tests
                 File.SetLastWriteTime(Copy(dest, sources[2]), DateTime.Now.AddDays(-5));
                 File.Delete(sources[2]);
                 Assert.True(Ui.WaitFor(() => File.GetLastWriteTime(Copy(dest, sources[2])) > DateTime.Now.AddMinutes(-1), 10000));
+
+                // Deleted, its archive kept: none of its sources is watched any more.
+                Ui.Answer("Yes", "No");
+                Tab(form, job).toolBtnDelete.PerformClick();
+                string[] late = { Path.Combine(src1, "late.txt"), Path.Combine(src2, "late.txt") };
+                foreach (string file in late) File.WriteAllText(file, "late");
+                Ui.WaitFor(() => false, 3000);
+                Assert.False(late.Any(f => File.Exists(Copy(dest, f))));
             }
         }
 
@@ -308,7 +337,36 @@ namespace Tests
                 Assert.False(Directory.Exists(Copy(dest, src1)));
                 Assert.False(Directory.Exists(Copy(dest, src2)));
                 Assert.Equal(dest2, Stored(job).BackupRoot);
+
+                // Typed back: the first destination holds an archive of src1 again while dest2 has
+                // none to move there. That archive stays; the failed move is reported.
+                Directory.Delete(Copy(dest2, src1), true);
+                string kept = Copy(dest, Path.Combine(src1, "kept.txt"));
+                Directory.CreateDirectory(Path.GetDirectoryName(kept));
+                File.WriteAllText(kept, "older archive");
+                Ui.Answer("OK");
+                tab.txtDestination.Text = dest;
+                Assert.True(Ui.WaitFor(() => File.Exists(Copy(dest, sources[2])) && Ui.PendingAnswers == 0));
+                Assert.True(File.Exists(kept));
             }
+        }
+
+        [Fact]
+        public void CopiesStartedTogetherEachCopyTheirOwnFile()
+        {
+            string files = Ui.Reset();
+            string first = Path.Combine(files, "first"), second = Path.Combine(files, "second");
+            File.WriteAllText(first, "first");
+            File.WriteAllText(second, "second");
+            int finished = 0;
+            JunkCopy.OnCopyFinishedEvent += delegate { System.Threading.Interlocked.Increment(ref finished); };
+
+            JunkCopy.Copy(first, first + ".copy", false);
+            JunkCopy.Copy(second, second + ".copy", true);
+
+            Assert.True(Ui.WaitFor(() => finished == 2));
+            Assert.Equal("first", File.ReadAllText(first + ".copy"));
+            Assert.Equal("second", File.ReadAllText(second + ".copy"));
         }
     }
 }

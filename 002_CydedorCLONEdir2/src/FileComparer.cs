@@ -90,7 +90,8 @@ namespace Cydedor.CLONEdir2
 
             byte[] buf1=new byte[20480];
             byte[] buf2=new byte[20480];
-            bool filesareequal=true;
+            // Files of different lengths differ, even where the shorter one matches the start.
+            bool filesareequal=fs1.Length==fs2.Length;
             try
             {
                 do
@@ -110,9 +111,11 @@ namespace Cydedor.CLONEdir2
             }
             catch(Exception ex)
             {
-                // A read error is only logged, and the result then reflects the blocks compared so
-                // far.
+                // A read error gives Error, not the result of the blocks compared so far.
                 System.Console.WriteLine("CompareBinary: " + ex.Message);
+                fs1.Close();
+                fs2.Close();
+                return CompareResult.Error;
             }
             fs1.Close();
 			fs2.Close();
@@ -134,8 +137,9 @@ namespace Cydedor.CLONEdir2
 			}
             string sha1file1 = CalculateSHA1(file1);
             string sha1file2 = CalculateSHA1(file2);
-            // A hash that cannot be computed counts as Identical, not Differ.
-            if (sha1file1 == null || sha1file2 == null) return CompareResult.Identical;
+            // A hash that cannot be computed (a file held open by another program) gives Error,
+            // so the caller does not take the files for identical.
+            if (sha1file1 == null || sha1file2 == null) return CompareResult.Error;
             if (sha1file1 != sha1file2) return CompareResult.Differ;
             return CompareResult.Identical;
         }
@@ -152,17 +156,22 @@ namespace Cydedor.CLONEdir2
 				System.IO.FileStream fs = new FileStream(file, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 8192); 
 
                 SHA1CryptoServiceProvider sha1 = new SHA1CryptoServiceProvider();
-				sha1.ComputeHash(fs);
-                fs.Close(); 
+                try
+                {
+                    sha1.ComputeHash(fs);
+                }
+                finally
+                {
+                    fs.Close();
+                }
 
                 byte[] hashBytes = sha1.Hash; 
                 System.Text.StringBuilder sb = new System.Text.StringBuilder();
                 foreach(byte hashByte in hashBytes) 
                 {
-                    // X1 writes at least one uppercase hex digit per byte, so 0x0A gives "A" and
-                    // 0xAB gives "AB". Both files use the same format, so the strings stay
-                    // comparable.
-                    sb.Append( String.Format("{0:X1}",hashByte)); 
+                    // X2 writes two uppercase hex digits per byte, so 0x0A gives "0A" and 0xAB
+                    // gives "AB", and different hashes never give the same string.
+                    sb.Append( String.Format("{0:X2}",hashByte)); 
                 } 
 
                 return sb.ToString();

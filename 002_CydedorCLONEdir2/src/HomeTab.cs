@@ -169,6 +169,7 @@ namespace Cydedor.CLONEdir2
 					Invoker.AddListViewItem(lstExceptionLog,lvi);
 				}
 			}
+			dr.Close();
 
 			cmbLanguage.Items.Add(new ImageComboItem("English", 0, false, Color.Black, "en-US"));
 			cmbLanguage.Items.Add(new ImageComboItem("Deutsch", 1, false, Color.Black, "de-DE"));
@@ -381,6 +382,9 @@ namespace Cydedor.CLONEdir2
 				// the next line removes it ("E:\Backup\C").
 				string tempNodeName						= Mirror.BackupPath(directory, backuproot);
 				if(tempNodeName.EndsWith("\\") || tempNodeName.EndsWith("/")) tempNodeName = tempNodeName.Remove(tempNodeName.Length-1);
+				// A folder already in the tree, with its ancestors, as the parent of another
+				// source, is not added again.
+				if(treeDirectories.Nodes.Find(tempNodeName,true).Length > 0) return;
 				if(di.Parent != null) // create new one
 				{
 					// The recursion must come first: the Find below looks up the parent by name
@@ -426,8 +430,10 @@ namespace Cydedor.CLONEdir2
 				}
 				di											= null;
 			}
-			catch
-			{}
+			catch(Exception e)
+			{
+				Mirror.OnException("AddNodeRecursively: " + e.Message);
+			}
 		}
 
 		private void Mirror_OnFileCheckedEvent(object sender, MessageEventArgs e)
@@ -638,7 +644,7 @@ namespace Cydedor.CLONEdir2
 		private void panelLog_Resize(object sender, System.EventArgs e)
 		{
 			colCopyFile.Width				= panelLog.Width-colCopyDate.Width-colCopySize.Width-20;
-			colDeleteFile.Width				= colCopyFile.Width-20;
+			colDeleteFile.Width				= panelLog.Width-colDeleteDate.Width-colDeleteSize.Width-20;
 			colException.Width				= panelLog.Width-colExceptionDate.Width-20;
 		}
 
@@ -704,6 +710,7 @@ namespace Cydedor.CLONEdir2
 					Console.WriteLine("chkAutostart_CheckedChanged: "+ex.Message);
 				}
 			}
+			key.Close();
 		}
 
 		private void linkClonedir_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
@@ -846,12 +853,14 @@ namespace Cydedor.CLONEdir2
 							string pathPlus					= Mirror.BackupPath(seal.OriginPath,tn.Tag.ToString()).Substring(tn.Name.Length+1);
 							string basisPath				= Mirror.BackupPath(seal.OriginPath,tn.Tag.ToString());
 							TreeNode sealContainer			= tn;
+							int segmentEnd					= tn.Name.Length;
 							foreach(string tempPath in pathPlus.Split('\\'))
 							{
-								// Cuts basisPath off after the first occurrence of the segment to
-								// get that folder's full archive path, which becomes the node's
-								// Name so later passes can find it.
-								string tempPath2			= basisPath.Substring(0,basisPath.IndexOf(tempPath)+tempPath.Length);
+								// Cuts basisPath off after this segment to get that folder's full
+								// archive path, which becomes the node's Name so later passes can
+								// find it.
+								segmentEnd					+= 1+tempPath.Length;
+								string tempPath2			= basisPath.Substring(0,segmentEnd);
 								TreeNode derelictFolder		= new TreeNode(tempPath,6,6);
 								derelictFolder.Name			= tempPath2;
 								// Only the last segment carries the real seal. Intermediate
@@ -1094,6 +1103,14 @@ namespace Cydedor.CLONEdir2
 							// paths.
 							JunkCopy.Copy(source,destination,false);
 						}
+						else // cancelled: no copy finishes to put the state back
+						{
+							JunkCopy.OnCopyStartedEvent        -= new JunkCopy.MessageEventHandler(jc_OnCopyStartedEvent);
+							JunkCopy.OnCopyProgressChangedEvent-= new JunkCopy.MessageEventHandler(jc_OnCopyProgressChangedEvent);
+							JunkCopy.OnCopyFinishedEvent       -= new JunkCopy.MessageEventHandler(jc_OnCopyFinishedEvent);
+							Properties.Settings.Default.Activated               = wasActivated;
+							Properties.Settings.Default.Save();
+						}
 					}
 					else // restore to original location
 					{
@@ -1134,7 +1151,7 @@ namespace Cydedor.CLONEdir2
 						destination                                     = HomeTab.OrigPath(tn.Name,tn.Tag.ToString());
 					}
 					// An empty destination means the folder dialog was cancelled, so nothing is
-					// started.
+					// started and the former state is put back.
 					if(destination != String.Empty)
 					{
 						// The directory copy and its wait for completion run on a background
@@ -1148,6 +1165,11 @@ namespace Cydedor.CLONEdir2
 						thread.CurrentCulture						= ci;
 						thread.CurrentUICulture						= ci;
 						thread.Start(parms);
+					}
+					else
+					{
+						Properties.Settings.Default.Activated               = wasActivated;
+						Properties.Settings.Default.Save();
 					}
 				}
 				catch(Exception ex)

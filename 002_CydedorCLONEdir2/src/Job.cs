@@ -212,7 +212,7 @@ namespace Cydedor.CLONEdir2
 			// Write via IO and read back into new object.
 			Job returnValue=new Job();
 
-			string tmpFile=new System.Guid().ToString();
+			string tmpFile=System.Guid.NewGuid().ToString();
 			Bern.BernSerialize.Serialize.Write(this, tmpFile,Bern.BernSerialize.Serialize.FormatterType.BINARY);
 			returnValue= (Job) Bern.BernSerialize.Serialize.Read(tmpFile,Bern.BernSerialize.Serialize.FormatterType.BINARY);
 			System.IO.File.Delete(tmpFile);

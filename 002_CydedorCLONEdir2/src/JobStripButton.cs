@@ -85,6 +85,13 @@ namespace Cydedor.CLONEdir2
 		}
 		#endregion
 
+		protected override void Dispose(bool disposing)
+		{
+			// Releases the image list and the timer with the button.
+			if(disposing && components != null) components.Dispose();
+			base.Dispose(disposing);
+		}
+
 		private void JobStripButton_Paint( object sender, System.Windows.Forms.PaintEventArgs e)
 		{
 			if (!this.AutoSize) this.AutoSize=true;

@@ -161,10 +161,8 @@ namespace Cydedor.CLONEdir2
             }
             else
             {
-                // GetNextExecutionTime is called twice, and with CopyAfterMinutes both calls
-                // compute their result from DateTime.Now. The time shown comes from the stored
-                // ScheduledAt, not from the computed value.
-                lbNextExecution.Text = this.GetNextExecutionTime().DayOfWeek.ToString() + "\n" + GetNextExecutionTime().ToShortDateString() + "\n" + job.ScheduledAt.ToShortTimeString(); ;
+                // Shows the stored ScheduledAt, at which the job timer runs the job.
+                lbNextExecution.Text = job.ScheduledAt.DayOfWeek.ToString() + "\n" + job.ScheduledAt.ToShortDateString() + "\n" + job.ScheduledAt.ToShortTimeString(); ;
             }
             //Display Copy intervall
             if (_job.IntervallType == JobIntervallType.CopyAfterMinutes)
@@ -274,7 +272,7 @@ namespace Cydedor.CLONEdir2
 		{
 			// The missing-directory event is raised for every tab, so the message is matched
 			// against this job's paths without regard to case.
-			if( this._job.BackupRoot.ToLower() == cde.message.ToLower() )
+			if( String.Compare(this._job.BackupRoot, cde.message, true) == 0 )
 			{
                 Invoker.SetErrorProvider(this.errorProvider, txtDestination, rm.GetString("msg_missingdirectory") + " " + cde.message);
 			}
@@ -334,6 +332,10 @@ namespace Cydedor.CLONEdir2
 				{
 					components.Dispose();
 				}
+				// The static events would keep a closed tab handling them, and its watcher copying.
+				Queue.OnQueueFinished -= new EventHandler(Queue_OnQueueFinished);
+				Mirror.OnDirectoryMissingEvent -= new MessageEventHandler(Mirror_OnDirectoryMissingEvent);
+				if(w != null) w.Dispose();
 			}
 			base.Dispose(disposing);
 		}
@@ -1155,9 +1157,9 @@ namespace Cydedor.CLONEdir2
 			Serialize.Write(jobCollection,this.cdDat.FilePath,Serialize.FormatterType.BINARY);
 		}
 		/// <summary>
-		/// Raised by the queue for every job, not only this one, so every open tab advances its own
-		/// schedule each time. This may run off the UI thread, which is why labels are set through
-		/// Invoker.
+		/// Raised by the queue for every job, not only this one, so a tab advances its schedule only
+		/// when its job was enabled and due, as the job timer runs those. This may run off the UI
+		/// thread, which is why labels are set through Invoker.
 		/// </summary>
 		private void Queue_OnQueueFinished(object sender, EventArgs ea)
 		{
@@ -1166,8 +1168,8 @@ namespace Cydedor.CLONEdir2
 				MV6.JobCollection jobCollection = (MV6.JobCollection)Bern.BernSerialize.Serialize.Read(this.cdDat.FilePath,Serialize.FormatterType.BINARY);
 			
 				// Jobs that copy immediately have no schedule, so only their stored copy is
-				// refreshed.
-				if(this._job.IntervallType != JobIntervallType.CopyImmediately)
+				// refreshed; so is that of a job that was not due.
+				if(this._job.IntervallType != JobIntervallType.CopyImmediately && this._job.IsEnabled && DateTime.Compare(this._job.ScheduledAt, DateTime.Now) < 1)
 				{
 					_job.ScheduledAt = GetNextExecutionTime();
 					_job.LastExecutedAt = DateTime.Now;
@@ -1177,7 +1179,7 @@ namespace Cydedor.CLONEdir2
 				jobCollection[this._job.GUID] = this._job;
 				Serialize.Write(jobCollection,cdDat.FilePath,Serialize.FormatterType.BINARY);
 			}
-			catch(Exception e){Console.WriteLine("countarchivedfiles: " + e.Message);}
+			catch(Exception e){Mirror.OnException("Queue_OnQueueFinished: " + e.Message);}
             Invoker.ClearErrorProvider(this.errorProvider);
 		}
 		//Add directory
@@ -1354,8 +1356,9 @@ namespace Cydedor.CLONEdir2
 				//Create a new date
 				comp = this.executeDailyAt.Value.CompareTo(DateTime.Now);
 				// CompareTo returns -1, 0 or 1, so "< 1" also catches a picker time equal to now.
-				// That branch adds one day to the picker's full date, not to today.
-				if(comp < 1)
+				// That branch adds one day to the picker's full date, so it is taken only when
+				// that date is today; an older date is stale and left to the branch below.
+				if(comp < 1 && this.executeDailyAt.Value.Date == DateTime.Now.Date)
 				{
 					return this.executeDailyAt.Value.AddDays(1);
 				}
@@ -1606,9 +1609,9 @@ namespace Cydedor.CLONEdir2
 					try 
 					{
 						// An existing folder at the target is deleted before the move, because
-						// Directory.Move fails when the destination already exists. Whatever was
-						// there is lost.
-						if(Directory.Exists(Destination))
+						// Directory.Move fails when the destination already exists; only when there
+						// is an archive to move in its place.
+						if(Directory.Exists(Destination) && Directory.Exists(DirToMove))
 							Directory.Delete(Destination,true);
 						// Directory.Move needs the target's parent, e.g. "<new root>\D\Data".
 						Mirror.CreateDirectoryStructure(Path.GetDirectoryName(Destination));

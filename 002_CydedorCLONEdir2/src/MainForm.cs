@@ -757,8 +757,9 @@ namespace Cydedor.CLONEdir2
 					ctrl.Visible=false;										
 				}
 				
-				foreach(ToolStripButton tsb in this.toolStripJobs.Items){									
-					tsb.Checked=false;									
+				// An open rename's text box is not a button and is skipped.
+				foreach(ToolStripItem tsi in this.toolStripJobs.Items){									
+					if(tsi is ToolStripButton) ((ToolStripButton)tsi).Checked=false;									
 				}
 			}
 			JobTab jobTab = new JobTab(Clonedirjob);
@@ -859,6 +860,7 @@ namespace Cydedor.CLONEdir2
 				}
 			}			
 			this.panelTabs.Controls.Remove(jobtab);
+			jobtab.Dispose();
 			// After a delete the home tab is shown and its button, item 0, is checked.
 			this.panelTabs.Controls["HomeTab"].Visible=true;
 			ToolStripButton firstButton = (ToolStripButton)(this.toolStripJobs.Items[0]);
@@ -1035,15 +1037,14 @@ namespace Cydedor.CLONEdir2
 		private void toolStripJobs_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
 		{
 			try{
-				int index = 0;
-				foreach(ToolStripItem tsi in this.toolStripJobs.Items){
-					if(tsi.GetType()==typeof(ToolStripTextBox)){
-						ToolStripTextBox _ToolStripTextBox = (ToolStripTextBox)tsi;
+				// By index, because committing the rename puts its button in the text box's place.
+				for(int index = 0; index < this.toolStripJobs.Items.Count; index++){
+					if(this.toolStripJobs.Items[index].GetType()==typeof(ToolStripTextBox)){
+						ToolStripTextBox _ToolStripTextBox = (ToolStripTextBox)this.toolStripJobs.Items[index];
 						this.ReAttachJobTab(_ToolStripTextBox,index);
 					}
-					ToolStripButton tsb = (ToolStripButton)tsi;
+					ToolStripButton tsb = (ToolStripButton)this.toolStripJobs.Items[index];
 					tsb.Checked=false;
-					index++;
 				}
 				ToolStripButton clickedItem = (ToolStripButton)e.ClickedItem;			
 				clickedItem.Checked=true;
@@ -1113,7 +1114,7 @@ namespace Cydedor.CLONEdir2
 		public void FadeInDeactiveNotification()
 		{
 			FadeForm fade = new FadeForm();
-			fade.FadeIn(String.Format(rm.GetString("msg_inactivenotification"),"CLONEdir"),6000,170,70);
+			fade.FadeIn(String.Format(rm.GetString("msg_inactivenotification"),"CLONEdir"),6000,70,170);
 		}
 		// remove the close button from the form		
 		protected override CreateParams CreateParams

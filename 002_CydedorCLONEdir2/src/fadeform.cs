@@ -27,7 +27,7 @@ namespace Cydedor.CLONEdir2
         public void FadeIn(String text, int duration, int height, int width)
         {
             Opacity = 0;
-            Size = new Size(height, width);
+            Size = new Size(width, height);
             // Places the notice at the bottom-right of the primary screen's working area, 5 px
             // above the bottom and 3 px from the right edge.
             this.Top =

@@ -18,20 +18,15 @@ namespace Cydedor.CLONEdir2
         public static event MessageEventHandler OnCopyProgressChangedEvent;
         public static event MessageEventHandler OnCopyStartedEvent;
         public static event MessageEventHandler OnCopyFinishedEvent;
-        static string _source;
-        static string _destination;
         /// <summary>
-        /// The worker reads the paths from shared static fields, so a new copy must not be started
-        /// before the previous worker has read them.
+        /// Each worker gets its own paths, so copies may be started while others still run.
         /// </summary>
         public static void Copy(string source, string destination, bool join)
         {
             // The worker gets the configured language as its culture, so resource text looked up
             // inside event handlers follows the user's setting.
             CultureInfo ci = new CultureInfo(Settings.Default.Language);
-            _source = source;
-            _destination = destination;
-            ThreadStart threadStart = new ThreadStart(CopyAsync);
+            ThreadStart threadStart = delegate { CopyAsync(source, destination); };
             Thread thread = new Thread(threadStart);
 
             thread.IsBackground = true;
@@ -46,7 +41,7 @@ namespace Cydedor.CLONEdir2
 
         }
 
-        static void CopyAsync()
+        static void CopyAsync(string _source, string _destination)
         {
             // Records the last step reached so the error report shows where it failed: 100
             // deleting the old file, 1 source open, 2 target created, 3 loop, 4 writing, 5
@@ -73,9 +68,10 @@ namespace Cydedor.CLONEdir2
 
                         byte[] buffer = new byte[4096];
                         int progress = 0;
+                        int read;
 
                         mark = 3;
-                        while (sourceStream.Read(buffer, 0, buffer.Length) > 0)
+                        while ((read = sourceStream.Read(buffer, 0, buffer.Length)) > 0)
                         {
                             // Percent is based on bytes written before this chunk. For example, a
                             // 10,000-byte source with 8,192 written gives 81.92, reported as 81.
@@ -87,13 +83,9 @@ namespace Cydedor.CLONEdir2
                                 if (OnCopyProgressChangedEvent != null) OnCopyProgressChangedEvent(_source, new JunkCopyEventArgs(_source, _destination, progress));
                             }
                             mark = 4;
-                            // The write size comes from the remaining source length, not from
-                            // Read's count. For example, the last chunk of 10,000 bytes after
-                            // 8,192 writes 1,808.
-                            if (((sourceStream.Length - destinationStream.Length) < buffer.Length))
-                                destinationStream.Write(buffer, 0, (int)(sourceStream.Length - destinationStream.Length));
-                            else
-                                destinationStream.Write(buffer, 0, buffer.Length);
+                            // Writes as many bytes as Read returned, which may be fewer than the
+                            // buffer holds before the end (a slow network share).
+                            destinationStream.Write(buffer, 0, read);
                         }
                         mark = 5;
                         destinationStream.Flush();

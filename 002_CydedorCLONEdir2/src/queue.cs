@@ -23,9 +23,10 @@ namespace Cydedor.CLONEdir2
 	{
 		/// <summary>
 		/// Shared, keyed by destination path; the scanner and the watchers add to it and FileCopy
-		/// removes entries once they are processed.
+		/// removes entries once they are processed. Synchronized, because the watchers add from
+		/// pool threads while a pass runs.
 		/// </summary>
-		public static Hashtable FileQueue = new Hashtable();
+		public static Hashtable FileQueue = Hashtable.Synchronized(new Hashtable());
 		
 		public static event EventHandler OnQueueStarted;
 		public static event EventHandler OnQueueFinished;
@@ -138,8 +139,11 @@ namespace Cydedor.CLONEdir2
 					Thread.Sleep(5000);
 				}
 
-				//remove item
-				FileQueue.Remove(key);
+				//remove item, unless a watcher has put a newer entry in its place meanwhile
+				lock (FileQueue.SyncRoot)
+				{
+					if (FileQueue[key] == xFileQueue[key]) FileQueue.Remove(key);
+				}
 			}
 			
 			State = QueueState.Waiting;

@@ -61,6 +61,8 @@ namespace Cydedor.CLONEdir2
 
 
 		FileSystemWatcher watcher;
+		// Every watcher added for this job, so that Dispose stops them all.
+		System.Collections.ArrayList watchers = new System.Collections.ArrayList();
 		private MV6.Job _Clonedirjob;
 
 
@@ -75,6 +77,7 @@ namespace Cydedor.CLONEdir2
 			if (!Directory.Exists(directory)) return;
 
 			watcher = new FileSystemWatcher();
+			watchers.Add(watcher);
 			// Uses a 256 KB buffer so that bursts of changes are less likely to overflow it and
 			// lose events.
 			watcher.InternalBufferSize = 65536*4;
@@ -107,11 +110,13 @@ namespace Cydedor.CLONEdir2
 		private void OnError(object sender, ErrorEventArgs e)
 		{
 			// On a buffer overflow, the folder is watched again with a new watcher so that later
-			// changes are still seen.
+			// changes are still seen; the old watcher is released.
 			if (e.GetException().Message.IndexOf("Too many changes") == 0)
 			{
 				FileSystemWatcher watcher = (FileSystemWatcher)sender;
 				DirectoryWatch(watcher.Path);
+				watchers.Remove(watcher);
+				watcher.Dispose();
 			}
 		}
 
@@ -139,11 +144,9 @@ namespace Cydedor.CLONEdir2
 					fileQueue.destination = Mirror.BackupPath(e.FullPath, _Clonedirjob.BackupRoot);
 					fileQueue.enableSealing = _Clonedirjob.EnableSealing;
 
-					if (!global::Cydedor.CLONEdir2.Queue.FileQueue.ContainsKey(fileQueue.destination))
-					{
-						System.Console.WriteLine("Noch nicht in Q: " + e.FullPath);
-						global::Cydedor.CLONEdir2.Queue.FileQueue.Add(fileQueue.destination, fileQueue);
-					}
+					// The entry replaces one still waiting, so that a pass copying the file right now
+					// keeps it for the next pass.
+					global::Cydedor.CLONEdir2.Queue.FileQueue[fileQueue.destination] = fileQueue;
 				}
 				else if (!Directory.Exists(Mirror.BackupPath(e.FullPath, _Clonedirjob.BackupRoot)))   // a directory has just been created
 				{
@@ -198,21 +201,18 @@ namespace Cydedor.CLONEdir2
 			
 			Console.WriteLine("File: {0} renamed to {1}",  e.OldFullPath, e.FullPath);
 
-			if (Directory.Exists(e.FullPath))
-			{
-				DirectoryWatch(e.FullPath);
-			}
-			
 
 			if (File.Exists(e.FullPath))
 			{
-				// When the backup of the old name exists it is renamed in place to avoid a recopy;
-				// otherwise the file is copied fresh.
+				// When the backup of the old name exists it is renamed in place to avoid a recopy,
+				// over the backup of the new name (an editor saving by renaming a temp file over
+				// its file); otherwise the file is copied fresh.
 				if (File.Exists(Mirror.BackupPath(e.OldFullPath, _Clonedirjob.BackupRoot)))
 				{
 					
 					try
 					{
+						if (File.Exists(Mirror.BackupPath(e.FullPath, _Clonedirjob.BackupRoot))) File.Delete(Mirror.BackupPath(e.FullPath, _Clonedirjob.BackupRoot));
 						File.Move(Mirror.BackupPath(e.OldFullPath, _Clonedirjob.BackupRoot), Mirror.BackupPath(e.FullPath, _Clonedirjob.BackupRoot));
 						JunkCopy.RaiseOnCopyFinishedEvent(e.FullPath, Mirror.BackupPath(e.FullPath, _Clonedirjob.BackupRoot));
 					}
@@ -262,8 +262,14 @@ namespace Cydedor.CLONEdir2
 
 		public void Dispose()
 		{
-			// Only the most recently created watcher is stored, so only that one is stopped here.
-			if (watcher != null) watcher.EnableRaisingEvents = false;
+			// Stops and releases every watcher of this job, and lets go of the static sync event.
+			Mirror.OnFoldersSyncronized -= new EventHandler(Mirror_OnFoldersSyncronized);
+			foreach (FileSystemWatcher fsw in watchers)
+			{
+				fsw.EnableRaisingEvents = false;
+				fsw.Dispose();
+			}
+			watchers.Clear();
 		}
 
 	}
