@@ -856,6 +856,7 @@ namespace Cydedor.CLONEdir2
 				JobStripButton jsb = (JobStripButton)toolStripJobs.Items[index];
 				if(jsb.JobGuid == jobtab.JobGuid){
 					toolStripJobs.Items.Remove(jsb);
+					jsb.Dispose();
 					break;
 				}
 			}			
